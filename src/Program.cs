@@ -21,9 +21,9 @@ namespace Finalizer
        
         static void Main(string[] args)
         {
-            Program test = new Program();
+            Program syncRoot = new Program();
             Console.WriteLine("Program is running with thread id={0}", Thread.CurrentThread.ManagedThreadId);
-            lock (test)
+            lock (syncRoot)
             {
                 makeTest();
             }
